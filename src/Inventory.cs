@@ -224,12 +224,12 @@ public class Inventory : MonoBehaviour {
 	                }
 	            }
 	        }
-	        // && binds tighter than ||, so each fruit is checked against its own count, but only
-	        // the coconut counter is lowered and no button is updated here, whichever fruit is
-	        // held.
+	        // && binds tighter than ||, so each fruit is checked against its own count, and the
+	        // counter and button of the fruit held are lowered.
 	        if(currentItem == "Coconut" && coconut > 0 || currentItem == "Apple" && apple > 0 || currentItem == "Banana" && banana > 0){
-	            coconut--;
+	            if(currentItem == "Coconut") { coconut--; } else if(currentItem == "Apple") { apple--; } else { banana--; }
 	            GetComponent<HealthSystem>().IncreaseFood();
+	            updateInventoryUI(currentItem);
 	        }
 	    }
         // The hook line stays visible for just over 1 s, then the hook snaps back to its start
@@ -295,8 +295,8 @@ public class Inventory : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only the five raw materials have counters here; other names are stored only as button
-	/// quantities. Buttons fill in array order: the first button already holding the item, or else
+	/// The raw materials, seeds and fruit have counters here; other names are stored only as
+	/// button quantities. Buttons fill in array order: the first button already holding the item, or else
 	/// the first empty one, takes it. When every button is full of other items the pickup is
 	/// dropped from the UI.
 	/// </summary>
@@ -307,6 +307,10 @@ public class Inventory : MonoBehaviour {
         else if (itemGrabbed == "Rope") { rope += itemAmount; }
         else if (itemGrabbed == "Metal") { metal += itemAmount; }
         else if (itemGrabbed == "Leaves") { leaves += itemAmount; }
+        else if (itemGrabbed == "Seed") { seed += itemAmount; }
+        else if (itemGrabbed == "Coconut") { coconut += itemAmount; }
+        else if (itemGrabbed == "Apple") { apple += itemAmount; }
+        else if (itemGrabbed == "Banana") { banana += itemAmount; }
         
 		for(int i=0;i<buttons.Length;i++){
 			if(buttons[i].GetComponent<ButtonUI>().item == itemGrabbed){

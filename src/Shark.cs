@@ -103,27 +103,25 @@ public class Shark : MonoBehaviour
             this.bite = true;
             this.foundationsToBite = GameObject.FindGameObjectsWithTag("Foundation");
             this.pastObj = null;
-            // The first foundation only seeds pastObj, so it can never be chosen. Each later one
-            // is compared with the one before it, not with the best so far.
+            // pastObj keeps the nearest foundation so far.
             foreach (GameObject gameObject in this.foundationsToBite)
             {
-                if (this.pastObj != null)
+                if (this.pastObj == null || Vector3.Distance(base.transform.position, gameObject.transform.position) < Vector3.Distance(base.transform.position, this.pastObj.transform.position))
                 {
-                    if (Vector3.Distance(base.transform.position, gameObject.transform.position) < Vector3.Distance(base.transform.position, this.pastObj.transform.position))
+                    // Only foundations with local y below 0.4 count as low enough to bite.
+                    if (gameObject.transform.localPosition.y < 0.4f)
                     {
-                        // Only foundations with local y below 0.4 count as low enough to bite.
-                        if (gameObject.transform.localPosition.y < 0.4f)
-                        {
-                            this.positionToBite = gameObject.transform.position;
-                            this.foundationFound = gameObject;
-                        }
+                        this.positionToBite = gameObject.transform.position;
+                        this.foundationFound = gameObject;
+                        this.pastObj = gameObject;
                     }
-                    this.pastObj = gameObject;
                 }
-                else
-                {
-                    this.pastObj = gameObject;
-                }
+            }
+            // With no foundation left to bite, the shark goes on circling its waypoints.
+            if (this.pastObj == null)
+            {
+                this.bite = false;
+                this.time = 0f;
             }
         }
     }
