@@ -37,7 +37,9 @@ static class Play
         scene.Look(target);
         scene.Frame();
         scene.Press("Use");
-        return Placed(piece);
+        GameObject placed = Placed(piece);
+        Assert.False(scene.building.currentPreview != null && scene.building.currentPreview.gameObject == placed, "nothing placed");
+        return placed;
     }
 
     public static void Near(Vector3 expected, Vector3 actual)

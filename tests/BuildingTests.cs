@@ -1,0 +1,158 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class BuildingTests
+{
+    [Fact]
+    public void AFoundationPreviewIsGreenOnlyOnASnapPointAndUsePlacesIt()
+    {
+        var scene = Play.Start();
+        scene.inventory.InstaCraftedItem("Foundation", true);
+        scene.Look("Foundation1");
+        scene.Frame();
+        Assert.Same(scene.red, scene.building.currentPreview.GetComponent<Renderer>().material);
+        scene.Look("Snap1");
+        scene.Frame();
+        Assert.Same(scene.green, scene.building.currentPreview.GetComponent<Renderer>().material);
+        scene.Press("Use");
+        var placed = Play.Placed("Foundation");
+        Assert.Equal(GameScene.Named("Snap1").transform.position, placed.transform.position);
+        Assert.Same(scene.building.realMat[0], placed.GetComponent<Renderer>().material);
+        foreach (Transform snap in placed.transform) Assert.True(snap.gameObject.activeSelf && snap.GetComponent<PreviewObject>() != null);
+        Assert.Equal((0, ""), (scene.inventory.foundation, Play.Slot(scene, 1).item));
+        Assert.True(scene.building.currentPreview == null);
+    }
+
+    [Theory]
+    [InlineData("Stairs", "Foundation2", "stairs", 0)]
+    [InlineData("Pillar", "Foundation2", "pillar", 1)]
+    [InlineData("Net", "Snap3", "net", 2)]
+    [InlineData("PalmZone", "Foundation1", "palmZone", 2)]
+    [InlineData("WaterPurifier", "Foundation1", "waterP", 2)]
+    [InlineData("Campfire", "Foundation1", "campfire", 3)]
+    public void UsePlacesEachPieceTakingOneFromItsStock(string piece, string target, string counter, int material)
+    {
+        var scene = Play.Start();
+        scene.inventory.InstaCraftedItem(piece, true);
+        scene.Look(target);
+        scene.Frame();
+        Transform preview = scene.building.currentPreview;
+        foreach (string end in new[] { "PillarTrigger", "SecondTrigger" })
+            if (preview.FindChild(end) != null) Play.Touching(preview.FindChild(end).gameObject, "OnTriggerStay", target);
+        scene.Frame();
+        Assert.Same(scene.green, preview.GetComponentInChildren<Renderer>().material);
+        scene.Press("Use");
+        var placed = Play.Placed(piece);
+        Assert.NotSame(preview.gameObject, placed);
+        Assert.Same(scene.building.realMat[material], placed.GetComponentInChildren<Renderer>().material);
+        Assert.Equal(0, (int)typeof(Inventory).GetField(counter).GetValue(scene.inventory));
+        Assert.Equal("", Play.Slot(scene, 1).item);
+    }
+
+    [Fact]
+    public void PlacedPiecesTakeUpTheirSpot()
+    {
+        var scene = Play.Start();
+        var purifier = Play.Place(scene, "WaterPurifier", "Foundation1");
+        Assert.True(purifier.GetComponent<BoxCollider>().enabled && purifier.GetComponent<WaterPurifier>().enabled);
+        Assert.Same(purifier.transform, purifier.GetComponent<WaterPurifier>().can.transform.parent);
+        var campfire = Play.Place(scene, "Campfire", "Foundation2");
+        Assert.Equal(0.4f, campfire.transform.position.y, 3);
+        Assert.Equal(270, campfire.transform.eulerAngles.x, 1);
+        scene.inventory.InstaCraftedItem("Pillar", true);
+        scene.inventory.InstaCraftedItem("Pillar", false);
+        scene.Look("Foundation4");
+        scene.Frame();
+        scene.Press("Use");
+        Assert.True(GameScene.Named("Foundation4").GetComponent<PreviewObject>().isOccupied);
+        scene.Frame();
+        Assert.Same(scene.red, scene.building.currentPreview.FindChild("Pillar").GetComponent<Renderer>().material);
+        Assert.Equal(new Vector3(1.2f, 1, 1.2f), scene.building.currentPreview.localScale);
+        var net = Play.Place(scene, "Net", "Snap3");
+        Assert.Equal(270, net.transform.eulerAngles.z, 1);
+    }
+
+    [Fact]
+    public void WithoutStockUseSaysNotEnoughResources()
+    {
+        var scene = Play.Start();
+        scene.inventory.InstaCraftedItem("Hammer", true);
+        scene.Look("Snap1");
+        scene.Frame();
+        scene.Press("Use");
+        var alert = scene.alert.GetComponent<Text>();
+        Assert.Equal(("Not enough resources", true), (alert.text, alert.enabled));
+        Assert.Equal(1, GameObject.FindGameObjectsWithTag("Foundation").Length - 4);
+    }
+
+    [Fact]
+    public void StandingInAPieceBlocksPlacing()
+    {
+        var scene = Play.Start();
+        scene.inventory.InstaCraftedItem("Foundation", true);
+        Play.Touching(scene.player, "OnTriggerStay", "Foundation1");
+        scene.Look("Snap1");
+        scene.Frame();
+        Assert.Same(scene.red, scene.building.currentPreview.GetComponent<Renderer>().material);
+        Play.Touching(scene.player, "OnTriggerExit", "Foundation1");
+        scene.Frame();
+        Assert.Same(scene.green, scene.building.currentPreview.GetComponent<Renderer>().material);
+    }
+
+    [Fact]
+    public void SnapPointsAndFoundationsSettleOnContact()
+    {
+        var scene = Play.Start();
+        var snap = GameScene.Named("Snap2");
+        Play.Touching(snap, "OnTriggerEnter", "Bed");
+        Assert.True(snap.GetComponent<PreviewObject>() == null);
+        Play.Touching(GameScene.Named("Snap4"), "OnTriggerEnter", "Foundation2");
+        Assert.True(GameObject.Find("Snap4") == null);
+        var placed = Play.Place(scene, "Foundation", "Snap1");
+        Play.Touching(placed, "OnTriggerEnter", "Snap1");
+        Assert.True(GameObject.Find("Snap1") == null);
+        Assert.Equal(0, placed.layer);
+        Assert.False(placed.GetComponent<Collider>().isTrigger);
+        Assert.True(placed.GetComponent<Rigidbody>() == null);
+    }
+
+    [Fact]
+    public void StairTriggersNeedAFreeFoundationAndClaimItOncePlaced()
+    {
+        Play.Start();
+        var trigger = new GameObject("Trigger").AddComponent<Stairs>();
+        Play.Touching(trigger.gameObject, "OnTriggerStay", "Foundation1");
+        Assert.True(trigger.canPlace);
+        Play.Touching(trigger.gameObject, "OnTriggerExit", "Foundation1");
+        Assert.False(trigger.canPlace);
+        GameScene.Named("Foundation2").GetComponent<PreviewObject>().isOccupied = true;
+        Play.Touching(trigger.gameObject, "OnTriggerStay", "Foundation2");
+        Assert.False(trigger.canPlace);
+        trigger.foundationOccupied = true;
+        Play.Touching(trigger.gameObject, "OnTriggerStay", "Foundation3");
+        Assert.True(GameScene.Named("Foundation3").GetComponent<PreviewObject>().isOccupied);
+        Assert.True(trigger == null);
+    }
+
+    [Fact]
+    public void PillarsGoOnAFoundationAndHideOnAnythingElse()
+    {
+        Play.Start();
+        var pillar = new GameObject("Pillar").AddComponent<Pillar>();
+        pillar.gameObject.AddComponent<Rigidbody>();
+        new GameObject("Beam").transform.parent = pillar.transform;
+        Play.Touching(pillar.gameObject, "OnTriggerEnter", "Bed");
+        Assert.False(pillar.gameObject.activeSelf);
+        Assert.True(pillar.GetComponent<Rigidbody>() == null);
+        pillar.isPa = true;
+        pillar.ActivateOthers();
+        Assert.False(pillar == null);
+        pillar.activate = true;
+        pillar.ActivateOthers();
+        Assert.True(pillar == null);
+        var other = new GameObject("Other").AddComponent<Pillar>();
+        Play.Touching(other.gameObject, "OnTriggerEnter", "Snap1");
+        Assert.True(other == null);
+    }
+}
