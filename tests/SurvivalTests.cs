@@ -74,7 +74,9 @@ public class SurvivalTests
         scene.Wait(2.1f);
         Transform palm = zone.transform.FindChild("Palm(Clone)");
         Assert.Equal(new Vector3(0.2f, 0.2f, 0.1f), palm.localScale);
-        scene.Wait(3);
+        scene.Wait(2.8f);
+        Assert.Equal(new Vector3(0.2f, 0.2f, 0.1f), palm.localScale);
+        scene.Wait(0.2f);
         Assert.Equal(new Vector3(0.4f, 0.4f, 0.15f), palm.localScale);
         Assert.False(zone.coconutsObj[0].activeSelf);
         scene.Wait(5);
@@ -150,6 +152,7 @@ public class SurvivalTests
         scene.health.IncreaseFood();
         Assert.Equal((60, 0.6f), (scene.health.foodLvl, scene.health.food.fillAmount));
         scene.health.waterLvl = 91;
+        scene.health.water.fillAmount = 0.91f;
         scene.health.IncreaseWater();
         Assert.Equal((100, 1f), (scene.health.waterLvl, scene.health.water.fillAmount));
     }
