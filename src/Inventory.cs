@@ -295,8 +295,8 @@ public class Inventory : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The raw materials, seeds and fruit have counters here; other names are stored only as
-	/// button quantities. Buttons fill in array order: the first button already holding the item, or else
+	/// The raw materials, seeds and fruit have counters here; other names are stored only as button
+	/// quantities. Buttons fill in array order: the first button already holding the item, or else
 	/// the first empty one, takes it. When every button is full of other items the pickup is
 	/// dropped from the UI.
 	/// </summary>
