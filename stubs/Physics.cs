@@ -31,11 +31,6 @@ namespace UnityEngine
             ignoredLayers.Add((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
         }
 
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2)
-        {
-            return ignoredLayers.Contains((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
-        }
-
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             return Raycast(origin, direction, out hitInfo, maxDistance, ~(1 << IgnoreRaycastLayer));
