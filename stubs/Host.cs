@@ -71,12 +71,6 @@ namespace UnityEngine
             foreach (Object obj in ending) Object.Destroy(obj);
         }
 
-        /// <summary>Runs frames of 1/fps seconds for the given game time.</summary>
-        public static void Run(float seconds, float fps = 60)
-        {
-            for (int i = (int)System.Math.Round(seconds * fps); i > 0; i--) Frame(1 / fps);
-        }
-
         static bool Runs(MonoBehaviour b)
         {
             return !b.IsDestroyed && !b.doomed && !b.gameObject.doomed && b.enabled && b.gameObject.activeInHierarchy;

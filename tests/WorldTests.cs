@@ -188,7 +188,7 @@ public class WorldTests
         Host.NewScene();
         var camera = new GameObject("Camera");
         camera.AddComponent<TurntableCam>().rotatingSpeed = new Vector3(0, 2, 0);
-        Host.Run(10 * GameScene.FrameTime);
+        for (int i = 0; i < 10; i++) Host.Frame(GameScene.FrameTime);
         Assert.Equal(20, camera.transform.eulerAngles.y, 2);
     }
 }
