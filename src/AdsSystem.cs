@@ -59,6 +59,7 @@ public class AdsSystem : MonoBehaviour
                 Player.GetComponent<HealthSystem>().water.fillAmount = 100;
                 Player.GetComponent<HealthSystem>().food.fillAmount = 100;
                 Player.GetComponent<HealthSystem>().watchAdMessage.SetActive(false);
+                Player.GetComponent<HealthSystem>().stopGame = false;
                 break;
             case ShowResult.Skipped:
                 break;

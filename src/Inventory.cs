@@ -352,7 +352,7 @@ public class Inventory : MonoBehaviour {
 	        }
 	        if (buttons[i].GetComponent<ButtonUI>().quantity <= 0)
 	        {
-	            if (buttons[i].GetComponent<ButtonUI>().item == "PalmZone" || buttons[i].GetComponent<ButtonUI>().item == "Net" || buttons[i].GetComponent<ButtonUI>().item == "Pillar" || buttons[i].GetComponent<ButtonUI>().item == "Foundation" || buttons[i].GetComponent<ButtonUI>().item == "Stairs" || buttons[i].GetComponent<ButtonUI>().item == "WaterPurifier") {
+	            if (buttons[i].GetComponent<ButtonUI>().item == "PalmZone" || buttons[i].GetComponent<ButtonUI>().item == "Net" || buttons[i].GetComponent<ButtonUI>().item == "Pillar" || buttons[i].GetComponent<ButtonUI>().item == "Foundation" || buttons[i].GetComponent<ButtonUI>().item == "Stairs" || buttons[i].GetComponent<ButtonUI>().item == "WaterPurifier" || buttons[i].GetComponent<ButtonUI>().item == "Campfire") {
 	                GetComponent<BuildingSystem>().isBuilding = false;
 	                GetComponent<BuildingSystem>().DestroyCurrentBuilding();
 	            }

@@ -48,6 +48,7 @@ public class BuildingTests
         Assert.Same(scene.building.realMat[material], placed.GetComponentInChildren<Renderer>().material);
         Assert.Equal(0, (int)typeof(Inventory).GetField(counter).GetValue(scene.inventory));
         Assert.Equal("", Play.Slot(scene, 1).item);
+        Assert.True(!scene.building.isBuilding && scene.building.currentPreview == null);
     }
 
     [Fact]

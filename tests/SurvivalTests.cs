@@ -141,6 +141,9 @@ public class SurvivalTests
         Assert.Equal((1f, 1f, 1f), (health.water.fillAmount, health.food.fillAmount, health.health.fillAmount));
         Assert.False(health.watchAdMessage.activeSelf);
         Assert.Contains("completeVid", Advertisement.shown);
+        health.waterLvl = 0;
+        scene.Frame();
+        Assert.True(health.watchAdMessage.activeSelf);
     }
 
     [Fact]
