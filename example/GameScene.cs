@@ -43,6 +43,11 @@ public class GameScene
         player = Make("FPSController", null, 0, 1.2f, 0);
         player.AddComponent<AudioSource>();
         var animator = player.AddComponent<Animator>();
+        // The character controller: a standing player's box and a body, whose contacts reach the player.
+        player.AddComponent<Rigidbody>();
+        var playerBody = Make("PlayerBody", player.transform);
+        playerBody.transform.localScale = new Vector3(0.5f, 2, 0.5f);
+        playerBody.AddComponent<BoxCollider>();
         cam = Make("FirstPersonCharacter", player.transform, 0, 0.6f, 0);
         var leftArm = Make("LeftArm", cam.transform, -0.3f, -0.3f, 0.4f);
         leftArm.AddComponent<Animation>();
@@ -149,8 +154,9 @@ public class GameScene
         foreach (GameObject template in Templates())
             building.objects.Add(new buildObjects { name = template.name, preview = Host.Prefab(template) });
 
-        // The world: the sea, a raft of four foundations with snap points around it, a bed and a palm.
-        Solid("Water", null, new Vector3(0, -0.5f, 0), new Vector3(400, 1, 400), "FloorWater").layer = 4;
+        // The world: the sea, a raft of four foundations floating on it with snap points around it, a
+        // bed and a palm.
+        Solid("Water", null, new Vector3(0, -0.7f, 0), new Vector3(400, 1, 400), "FloorWater").layer = 4;
         for (int i = 0; i < 4; i++)
             Solid("Foundation" + (i + 1), null, new Vector3(i % 2 * 2, 0, i / 2 * 2), new Vector3(2, 0.4f, 2), "Foundation").AddComponent<PreviewObject>();
         float[] snapX = { -2, -2, 4, 4, 0, 2, 0, 2 }, snapZ = { 0, 2, 0, 2, -2, -2, 4, 4 };
@@ -262,11 +268,12 @@ public class GameScene
 
         var stairs = Make("Stairs", null, 0, 0, 0, "Stairs");
         stairs.layer = PreviewLayer;
+        stairs.AddComponent<Rigidbody>();
         Solid("Stairs", stairs.transform, new Vector3(0, 0.5f, 0), new Vector3(1, 1, 2), "Stairs").layer = PreviewLayer;
         foreach (string end in new[] { "PillarTrigger", "SecondTrigger" })
         {
             var trigger = Make(end, stairs.transform, 0, 0, end == "PillarTrigger" ? -1 : 1);
-            trigger.layer = PreviewLayer;
+            trigger.layer = 2;
             trigger.AddComponent<BoxCollider>().isTrigger = true;
             trigger.AddComponent<Stairs>();
         }

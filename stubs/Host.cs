@@ -26,6 +26,7 @@ namespace UnityEngine
             Time.deltaTime = 0;
             Time.timeScale = 1;
             Physics.ignoredLayers.Clear();
+            Physics.contacts.Clear();
             CrossPlatformInputManager.Reset();
             Advertisement.Reset();
         }
@@ -40,7 +41,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Runs one frame: Start once on each enabled behaviour of an active object before its first
-        /// Update, then Update on each, then the coroutines whose wait is over.
+        /// Update, then the physics step, then Update on each, then the coroutines whose wait is over.
         /// </summary>
         public static void Frame(float seconds)
         {
@@ -59,6 +60,7 @@ namespace UnityEngine
                 b.started = true;
                 Call(b, "Start", null);
             }
+            Physics.Step();
             foreach (MonoBehaviour b in behaviours)
                 if (b.started && Runs(b)) Call(b, "Update", null);
             foreach (Coroutine co in waiting)

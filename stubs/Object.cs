@@ -141,7 +141,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value = null)
         {
             foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour b && !b.IsDestroyed) Host.Call(b, methodName, value);
+                if (c is MonoBehaviour b && !b.IsDestroyed && !b.doomed) Host.Call(b, methodName, value);
         }
 
         internal void DestroyTree()

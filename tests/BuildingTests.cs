@@ -38,8 +38,7 @@ public class BuildingTests
         scene.Look(target);
         scene.Frame();
         Transform preview = scene.building.currentPreview;
-        foreach (string end in new[] { "PillarTrigger", "SecondTrigger" })
-            if (preview.FindChild(end) != null) Play.Touching(preview.FindChild(end).gameObject, "OnTriggerStay", target);
+        scene.Frame();
         scene.Frame();
         Assert.Same(scene.green, preview.GetComponentInChildren<Renderer>().material);
         scene.Press("Use");
@@ -102,38 +101,55 @@ public class BuildingTests
     }
 
     [Fact]
-    public void SnapPointsAndFoundationsSettleOnContact()
+    public void APlacedFoundationSettlesAmongTheSnapPointsAndCarriesPieces()
     {
         var scene = Play.Start();
-        var snap = GameScene.Named("Snap2");
-        Play.Touching(snap, "OnTriggerEnter", "Bed");
-        Assert.True(snap.GetComponent<PreviewObject>() == null);
-        Play.Touching(GameScene.Named("Snap4"), "OnTriggerEnter", "Foundation2");
-        Assert.True(GameObject.Find("Snap4") == null);
         var placed = Play.Place(scene, "Foundation", "Snap1");
-        Play.Touching(placed, "OnTriggerEnter", "Snap1");
-        Assert.True(GameObject.Find("Snap1") == null);
+        scene.Frame();
         Assert.Equal(0, placed.layer);
         Assert.False(placed.GetComponent<Collider>().isTrigger);
         Assert.True(placed.GetComponent<Rigidbody>() == null);
+        var snaps = new System.Collections.Generic.List<Vector3>();
+        foreach (Transform snap in placed.transform) snaps.Add(snap.position);
+        Assert.Equal(new[] { new Vector3(-4, 0, 0), new Vector3(-2, 0, -2) }, snaps);
+        Assert.True(GameObject.Find("Snap2") == null);
+        Play.Place(scene, "Pillar", placed.name);
+        Assert.True(placed.GetComponent<PreviewObject>().isOccupied);
+        Play.Place(scene, "WaterPurifier", placed.name);
+        var snap5 = GameScene.Named("Snap5");
+        Play.Touching(snap5, "OnTriggerEnter", "Bed");
+        Assert.True(snap5.GetComponent<PreviewObject>() == null);
     }
 
     [Fact]
-    public void StairTriggersNeedAFreeFoundationAndClaimItOncePlaced()
+    public void AFoundationPreviewOverASnapPointDestroysNothing()
     {
-        Play.Start();
-        var trigger = new GameObject("Trigger").AddComponent<Stairs>();
-        Play.Touching(trigger.gameObject, "OnTriggerStay", "Foundation1");
-        Assert.True(trigger.canPlace);
-        Play.Touching(trigger.gameObject, "OnTriggerExit", "Foundation1");
-        Assert.False(trigger.canPlace);
-        GameScene.Named("Foundation2").GetComponent<PreviewObject>().isOccupied = true;
-        Play.Touching(trigger.gameObject, "OnTriggerStay", "Foundation2");
-        Assert.False(trigger.canPlace);
-        trigger.foundationOccupied = true;
-        Play.Touching(trigger.gameObject, "OnTriggerStay", "Foundation3");
-        Assert.True(GameScene.Named("Foundation3").GetComponent<PreviewObject>().isOccupied);
-        Assert.True(trigger == null);
+        var scene = Play.Start();
+        scene.inventory.InstaCraftedItem("Foundation", true);
+        scene.Look("Snap1");
+        scene.Wait(0.1f);
+        Assert.Equal(GameScene.Named("Snap1").transform.position, scene.building.currentPreview.position);
+        Assert.Equal(8, GameObject.FindGameObjectsWithTag("FoundationCol").Length);
+    }
+
+    [Fact]
+    public void PlacedStairsClaimTheFoundationsTheyStandOn()
+    {
+        var scene = Play.Start();
+        scene.inventory.InstaCraftedItem("Stairs", true);
+        scene.inventory.InstaCraftedItem("Stairs", false);
+        scene.Look("Foundation2");
+        scene.Wait(0.05f);
+        scene.Press("Use");
+        scene.Wait(0.05f);
+        Assert.True(GameScene.Named("Foundation2").GetComponent<PreviewObject>().isOccupied && GameScene.Named("Foundation4").GetComponent<PreviewObject>().isOccupied);
+        Assert.Null(Play.Placed("Stairs").transform.FindChild("SecondTrigger"));
+        Assert.Equal((1, 1), (scene.inventory.stairs, Play.Slot(scene, 1).quantity));
+        Transform preview = scene.building.currentPreview;
+        Assert.Same(scene.red, preview.FindChild("Stairs").GetComponent<Renderer>().material);
+        scene.Look("Foundation1");
+        scene.Wait(0.05f);
+        Assert.Same(scene.green, preview.FindChild("Stairs").GetComponent<Renderer>().material);
     }
 
     [Fact]
