@@ -7,9 +7,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 
-public class GameScene
+public class GameScene : Scene
 {
-    public const float FrameTime = 1 / 60f;
     /// <summary>Build previews sit on this layer, which the scripts' rays leave out.</summary>
     public const int PreviewLayer = 10;
     public const int RayMask = ~((1 << 2) | (1 << PreviewLayer));
@@ -33,7 +32,6 @@ public class GameScene
     public readonly Material green = new Material("Green"), red = new Material("Red");
     /// <summary>The method each UI button is wired to.</summary>
     public readonly Dictionary<GameObject, Action> onClick = new Dictionary<GameObject, Action>();
-    public Action frameDone;
 
     public GameScene()
     {
@@ -214,19 +212,24 @@ public class GameScene
         onClick[adButton] = ads.ShowRewardedAd;
     }
 
-    public void Frame()
-    {
-        Host.Frame(FrameTime);
-        frameDone?.Invoke();
-    }
-
-    public void Wait(float seconds)
-    {
-        for (int i = (int)MathF.Round(seconds / FrameTime); i > 0; i--) Frame();
-    }
-
     /// <summary>Turns the camera to face the object: the mouse's part.</summary>
     public void Look(string name) { cam.transform.LookAt(Named(name).transform); }
+
+    /// <summary>
+    /// Walks the player to the object's x and z, onto the highest solid box there, centred 1 above
+    /// its top, and reports that box to him: the first-person controller's part.
+    /// </summary>
+    public void Walk(string name)
+    {
+        Vector3 to = Named(name).transform.position, from = new Vector3(to.x, 100, to.z);
+        RaycastHit hit;
+        bool found;
+        while ((found = Physics.Raycast(from, new Vector3(0, -1, 0), out hit, 200, RayMask)) && (hit.transform.GetComponent<Collider>().isTrigger || hit.transform.parent == player.transform))
+            from = hit.point - new Vector3(0, 1e-3f, 0);
+        if (!found) throw new ArgumentException("nothing to stand on at " + name);
+        player.transform.position = new Vector3(to.x, hit.point.y + 1, to.z);
+        player.SendMessage("OnControllerColliderHit", new ControllerColliderHit(hit.transform.gameObject));
+    }
 
     /// <summary>Presses a virtual button for one frame.</summary>
     public void Press(string button)
@@ -248,11 +251,6 @@ public class GameScene
     {
         Named(name).SendMessage("OnMouseDown");
         Frame();
-    }
-
-    public static GameObject Named(string name)
-    {
-        return GameObject.Find(name) ?? throw new ArgumentException("no active object named " + name);
     }
 
     // The prefabs BuildingSystem places, in the order of BuildingSystem.objects.
@@ -320,14 +318,6 @@ public class GameScene
         if (onPreviewLayer) piece.layer = PreviewLayer;
         else piece.GetComponent<BoxCollider>().enabled = false;
         return piece;
-    }
-
-    static GameObject Make(string name, Transform parent, float x = 0, float y = 0, float z = 0, string tag = "Untagged")
-    {
-        var made = new GameObject(name) { tag = tag };
-        made.transform.parent = parent;
-        made.transform.localPosition = new Vector3(x, y, z);
-        return made;
     }
 
     static GameObject Solid(string name, Transform parent, Vector3 position, Vector3 size, string tag = "Untagged")

@@ -82,7 +82,7 @@ namespace UnityEngine
         public void SetTrigger(string name) { lastTrigger = name; }
     }
 
-    /// <summary>Made by the host, which computes no character collisions, to deliver OnControllerColliderHit.</summary>
+    /// <summary>Made by the host's character controller to deliver OnControllerColliderHit.</summary>
     public class ControllerColliderHit
     {
         public ControllerColliderHit(GameObject gameObject) { this.gameObject = gameObject; }

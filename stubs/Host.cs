@@ -39,6 +39,9 @@ namespace UnityEngine
             return template;
         }
 
+        /// <summary>The first object in the scene with this name, active or not.</summary>
+        public static GameObject Find(string name) { return scene.Find(g => g.name == name); }
+
         /// <summary>
         /// Runs one frame: Start once on each enabled behaviour of an active object before its first
         /// Update, then the physics step, then Update on each, then the coroutines whose wait is over.

@@ -109,6 +109,8 @@ namespace UnityEngine
             return null;
         }
 
+        public T[] GetComponents<T>() where T : Component { return components.FindAll(c => c is T).ConvertAll(c => (T)c).ToArray(); }
+
         /// <summary>This object first, then its active children, depth first.</summary>
         public T GetComponentInChildren<T>() where T : Component
         {

@@ -91,11 +91,12 @@ public class BuildingTests
     {
         var scene = Play.Start();
         scene.inventory.InstaCraftedItem("Foundation", true);
-        Play.Touching(scene.player, "OnTriggerStay", "Foundation1");
+        scene.Walk("Snap2");
         scene.Look("Snap1");
-        scene.Frame();
+        scene.Wait(0.05f);
         Assert.Same(scene.red, scene.building.currentPreview.GetComponent<Renderer>().material);
-        Play.Touching(scene.player, "OnTriggerExit", "Foundation1");
+        scene.Walk("Foundation1");
+        scene.Look("Snap1");
         scene.Frame();
         Assert.Same(scene.green, scene.building.currentPreview.GetComponent<Renderer>().material);
     }

@@ -13,9 +13,9 @@ public class SurvivalTests
         var output = new StringWriter();
         TextReader input = System.Console.In;
         TextWriter screen = System.Console.Out;
-        System.Console.SetIn(new StringReader("look Barrel\npress Grab\nwait 2\nlook Nowhere\n"));
+        System.Console.SetIn(new StringReader("play 1\nlook Barrel\npress Grab\nwait 2\nlook Nowhere\n"));
         System.Console.SetOut(output);
-        try { Program.Main(new[] { "1" }); }
+        try { Program.Main(); }
         finally { System.Console.SetIn(input); System.Console.SetOut(screen); }
         Assert.Matches(new Regex(@"^held nothing \| hotbar Hook x1, (Wood|Metal|Rope|Seed) x[2-7], -, -, -", RegexOptions.Multiline), output.ToString());
         Assert.Contains("no active object named Nowhere", output.ToString());

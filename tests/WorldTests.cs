@@ -22,18 +22,18 @@ public class WorldTests
     {
         var scene = Play.Start();
         var damage = scene.sharks[0].damageScreen.GetComponent<Image>();
-        scene.player.transform.position = new Vector3(14, 0.2f, 1);
+        scene.Walk("Snap1");
         scene.Frame();
-        Assert.True(scene.sharks[0].goForPlayer);
-        scene.Wait(1);
+        Assert.True(scene.health.isSwimming && scene.sharks[0].goForPlayer);
+        scene.Wait(2);
         Assert.InRange(scene.health.healthLvl, 85, 95);
         Assert.True(damage.color.a > 0.1f && scene.health.health.fillAmount < 1);
         float hurt = damage.color.a;
-        scene.player.transform.position = new Vector3(0, 1.2f, 0);
+        scene.Walk("Foundation1");
         scene.Wait(0.5f);
         Assert.False(scene.sharks[0].goForPlayer);
         Assert.True(damage.color.a < hurt);
-        scene.player.SendMessage("OnControllerColliderHit", new ControllerColliderHit(GameScene.Named("Water")));
+        scene.player.transform.position = new Vector3(14, 0.2f, 1);
         scene.Frame();
         Assert.True(scene.sharks[0].goForPlayer);
     }
@@ -116,13 +116,25 @@ public class WorldTests
     }
 
     [Fact]
-    public void DeletePrefabsClearsTheStoredDifficulty()
+    public void TheMenuWipesTheSavedChoicesTurnsItsCameraAndSwingsItsSun()
     {
         PlayerPrefs.SetInt("Difficulty", 2);
-        Host.NewScene();
-        new GameObject("Menu").AddComponent<DeletePrefabs>();
-        Host.Frame(GameScene.FrameTime);
+        var menu = new MenuScene();
+        menu.Frame();
         Assert.Equal(0, PlayerPrefs.GetInt("Difficulty"));
+        Transform camera = Scene.Named("MenuCamera").transform, sun = Scene.Named("Sun").transform;
+        Assert.Equal(0.1f, camera.eulerAngles.y, 3);
+        var angles = new List<float>();
+        for (int i = 0; i < 1800; i++)
+        {
+            menu.Frame();
+            float x = sun.localEulerAngles.x;
+            angles.Add(x > 180 ? x - 360 : x);
+        }
+        List<float> swinging = angles.SkipWhile(x => x >= 30).ToList();
+        Assert.InRange(swinging.Min(), -23, -21.5f);
+        Assert.InRange(swinging.Max(), 29.5f, 31);
+        Assert.InRange(angles.IndexOf(swinging.Min()), 840, 890);
     }
 
     [Fact]
@@ -160,35 +172,5 @@ public class WorldTests
         }
         Assert.All(seen, intensity => Assert.InRange(intensity, 0.25f, 0.5f));
         Assert.True(seen.Distinct().Count() > 60);
-    }
-
-    [Fact]
-    public void TheSandboxSunSwingsBetweenMinus22And30Degrees()
-    {
-        Host.NewScene();
-        var sun = new GameObject("Sun");
-        sun.transform.rotation = Quaternion.Euler(40, -30, 0);
-        sun.AddComponent<SandboxDayNight>().timeSpeed = 30;
-        var angles = new List<float>();
-        for (int i = 0; i < 600; i++)
-        {
-            Host.Frame(GameScene.FrameTime);
-            float x = sun.transform.localEulerAngles.x;
-            angles.Add(x > 180 ? x - 360 : x);
-        }
-        List<float> swinging = angles.SkipWhile(x => x >= 30).ToList();
-        Assert.InRange(swinging.Min(), -23, -21.5f);
-        Assert.InRange(swinging.Max(), 29.5f, 31);
-        Assert.InRange(angles.IndexOf(swinging.Min()), 100, 140);
-    }
-
-    [Fact]
-    public void TheTurntableTurnsByItsSpeedEachFrame()
-    {
-        Host.NewScene();
-        var camera = new GameObject("Camera");
-        camera.AddComponent<TurntableCam>().rotatingSpeed = new Vector3(0, 2, 0);
-        for (int i = 0; i < 10; i++) Host.Frame(GameScene.FrameTime);
-        Assert.Equal(20, camera.transform.eulerAngles.y, 2);
     }
 }
