@@ -151,6 +151,10 @@ public class BuildingTests
         scene.Look("Foundation1");
         scene.Wait(0.05f);
         Assert.Same(scene.green, preview.FindChild("Stairs").GetComponent<Renderer>().material);
+        scene.inventory.InstaCraftedItem("Pillar", true);
+        scene.Look("Foundation4");
+        scene.Frame();
+        Assert.Same(scene.red, scene.building.currentPreview.FindChild("Pillar").GetComponent<Renderer>().material);
     }
 
     [Fact]
