@@ -93,7 +93,7 @@ public static class Program
     {
         if (value is Color c) values.Add(FormattableString.Invariant($"{name} RGBA({c.r:F3}, {c.g:F3}, {c.b:F3}, {c.a:F3})"));
         else if (value is Material m) values.Add(name + " " + m.name);
-        else if (value is string || value is bool || value is Vector3 || value is IConvertible) values.Add(name + " " + Convert.ToString(value, CultureInfo.InvariantCulture));
+        else if (value is Vector3 || value is IConvertible) values.Add(name + " " + Convert.ToString(value, CultureInfo.InvariantCulture));
     }
 
     static string Report(string kind, Text text, string shown)
