@@ -152,9 +152,13 @@ public class GameScene : Scene
         foreach (GameObject template in Templates())
             building.objects.Add(new buildObjects { name = template.name, preview = Host.Prefab(template) });
 
-        // The world: the sea, a raft of four foundations floating on it with snap points around it, a
-        // bed and a palm.
-        Solid("Water", null, new Vector3(0, -0.7f, 0), new Vector3(400, 1, 400), "FloorWater").layer = 4;
+        // The world: the sea (a surface that rays meet and swimmers pass into, over the floor they
+        // swim on), a raft of four foundations floating on it with snap points around it, a bed and
+        // a palm.
+        var sea = Solid("Water", null, new Vector3(0, -0.45f, 0), new Vector3(400, 0.5f, 400), "Water");
+        sea.layer = 4;
+        sea.GetComponent<BoxCollider>().isTrigger = true;
+        Solid("SeaFloor", null, new Vector3(0, -1.2f, 0), new Vector3(400, 1, 400), "FloorWater").layer = 4;
         for (int i = 0; i < 4; i++)
             Solid("Foundation" + (i + 1), null, new Vector3(i % 2 * 2, 0, i / 2 * 2), new Vector3(2, 0.4f, 2), "Foundation").AddComponent<PreviewObject>();
         float[] snapX = { -2, -2, 4, 4, 0, 2, 0, 2 }, snapZ = { 0, 2, 0, 2, -2, -2, 4, 4 };
@@ -353,6 +357,7 @@ public class GameScene : Scene
     {
         var point = Make(name, null, position.x, position.y, position.z);
         point.AddComponent<BoxCollider>().isTrigger = true;
+        point.AddComponent<Rigidbody>();
         point.AddComponent<ItemSpawnCheck>().distanceToAdd = new Vector3(-4, 0, 0);
         return point.transform;
     }

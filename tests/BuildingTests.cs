@@ -151,6 +151,13 @@ public class BuildingTests
         scene.Look("Foundation1");
         scene.Wait(0.05f);
         Assert.Same(scene.green, preview.FindChild("Stairs").GetComponent<Renderer>().material);
+        scene.cam.transform.LookAt(new Vector3(-6, -0.2f, 0));
+        scene.Frame();
+        Assert.Same(scene.red, preview.FindChild("Stairs").GetComponent<Renderer>().material);
+        Play.Near(new Vector3(-6, -0.2f, 0), preview.position);
+        int pieces = GameObject.FindGameObjectsWithTag("Stairs").Length;
+        scene.Press("Use");
+        Assert.Equal((1, pieces), (scene.inventory.stairs, GameObject.FindGameObjectsWithTag("Stairs").Length));
         scene.inventory.InstaCraftedItem("Pillar", true);
         scene.Look("Foundation4");
         scene.Frame();

@@ -83,12 +83,13 @@ public class DebrisTests
     [Fact]
     public void ASpawnPointMovesFromTheSecondFoundationContactOn()
     {
-        Play.Start();
+        var scene = Play.Start();
         var point = GameScene.Named("SpawnPoint1");
-        Vector3 start = point.transform.position;
-        Play.Touching(point, "OnTriggerEnter", "Foundation1");
-        Assert.Equal(start, point.transform.position);
-        Play.Touching(point, "OnTriggerEnter", "Foundation2");
-        Assert.Equal(start + new Vector3(-4, 0, 0), point.transform.position);
+        point.transform.position = new Vector3(2, 0.3f, 0);
+        scene.Frame();
+        Assert.Equal(new Vector3(2, 0.3f, 0), point.transform.position);
+        point.transform.position = new Vector3(0, 0.3f, 2);
+        scene.Frame();
+        Assert.Equal(new Vector3(-4, 0.3f, 2), point.transform.position);
     }
 }
