@@ -18,7 +18,7 @@ static class Play
 
     public static ButtonUI Slot(GameScene scene, int index) { return scene.inventory.buttons[index].GetComponent<ButtonUI>(); }
 
-    /// <summary>Delivers a trigger event that the stand-in does not compute.</summary>
+    /// <summary>Delivers a trigger event by hand, for contacts that the scene does not bring about.</summary>
     public static void Touching(GameObject receiver, string message, string other)
     {
         receiver.SendMessage(message, GameScene.Named(other).GetComponent<Collider>());
