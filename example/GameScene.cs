@@ -80,7 +80,7 @@ public class GameScene : Scene
         var adButton = Make("WatchAdButton", health.watchAdMessage.transform);
         health.watchAdMessage.SetActive(false);
 
-        // The hotbar and the inventory panel, whose slot groups start with a frame, not a slot.
+        // The hotbar and the inventory panel.
         ui = Make("UIManager", canvas.transform).AddComponent<UIManager>();
         ui.allButtons = new List<GameObject>();
         ui.selectedGlow = Make("SelectedGlow", canvas.transform);
@@ -402,7 +402,6 @@ public class GameScene : Scene
     GameObject SlotGroup(string name, Transform parent, string prefix, bool isMain, bool isExtra)
     {
         var group = Make(name, parent);
-        Make(name + "Frame", group.transform);
         for (int i = 1; i <= 5; i++)
         {
             var slot = Make(prefix + i, group.transform, 60 * i, 0, 0).AddComponent<ButtonUI>();

@@ -432,6 +432,11 @@ public class BuildingSystem : MonoBehaviour
 
             }
 		}
+		else
+		{
+			// A ray that meets nothing leaves nothing to place on.
+			isPlaceable = false;
+		}
     }
         
     public void showPreview (RaycastHit hit2)

@@ -104,6 +104,10 @@ public class Inventory : MonoBehaviour {
                     uiStaticMessage.GetComponent<Text>().enabled = true;
                     uiStaticMessage.GetComponent<UIalert>().ChangeText("Water is being heated");
                 }
+                else
+                {
+                    uiStaticMessage.GetComponent<Text>().enabled = false;
+                }
             }
             else if (hit.transform.tag == "PalmZone" && !hit.transform.GetComponent<PalmZone>().seedPlaced)
             {
@@ -150,12 +154,13 @@ public class Inventory : MonoBehaviour {
 	    if(CrossPlatformInputManager.GetButtonDown("Use")){
 	        
 	        // Use on a finished purifier gives a full can; the can is equipped only when nothing
-	        // else is held.
+	        // else is held, and this press ends there so the can is not drunk at once.
 	        if(Physics.Raycast(cam.position, cam.forward, out hit, 2f,cullingMask2)){
 	            if(hit.transform.tag == "WaterPurifier" && hit.transform.gameObject.GetComponent<WaterPurifier>().isDone){
 	                hit.transform.gameObject.GetComponent<WaterPurifier>().GrabWater();
 	                if(currentItem == string.Empty){
 	                    InstaCraftedItem("CanFull", true);
+	                    return;
 	                }
 	                else{
 	                    InstaCraftedItem("CanFull", false);
@@ -322,7 +327,7 @@ public class Inventory : MonoBehaviour {
 				}
 				break;
 			}
-			if(buttons[i].GetComponent<ButtonUI>().item == string.Empty){
+			if(buttons[i].GetComponent<ButtonUI>().item == string.Empty && !System.Array.Exists(buttons, b => b.GetComponent<ButtonUI>().item == itemGrabbed)){
 				buttons[i].GetComponent<ButtonUI>().item = itemGrabbed;
 				buttons[i].GetComponent<ButtonUI>().quantity += itemAmount;
 				foreach(Transform btn in buttons[i].transform){
@@ -425,7 +430,7 @@ public class Inventory : MonoBehaviour {
 					}
 					break;
 				}
-				if(buttons[i].GetComponent<ButtonUI>().item == string.Empty){
+				if(buttons[i].GetComponent<ButtonUI>().item == string.Empty && !System.Array.Exists(buttons, b => b.GetComponent<ButtonUI>().item == itemCrafted)){
 					buttons[i].GetComponent<ButtonUI>().item = itemCrafted;
 					buttons[i].GetComponent<ButtonUI>().quantity ++;
 					foreach(Transform btn in buttons[i].transform){
@@ -472,7 +477,7 @@ public class Inventory : MonoBehaviour {
 					}
 					break;
 				}
-				if(buttons[i].GetComponent<ButtonUI>().item == string.Empty){
+				if(buttons[i].GetComponent<ButtonUI>().item == string.Empty && !System.Array.Exists(buttons, b => b.GetComponent<ButtonUI>().item == itemCrafted)){
 					buttons[i].GetComponent<ButtonUI>().item = itemCrafted;
 					buttons[i].GetComponent<ButtonUI>().quantity ++;
 					foreach(Transform btn in buttons[i].transform){

@@ -65,9 +65,9 @@ public class UI2 : MonoBehaviour
                 this.menuToOpen.SetActive(true);
                 if (base.gameObject.name == "Inventory")
                 {
-                    // Index 0 is skipped, so the first child of each button group never takes part
-                    // in the sync. hold2 must be at least as long as hold1.
-                    for (int i = 1; i < this.uiMng.hold1.Count; i++)
+                    // Every child of each button group, from index 0, takes part in the sync.
+                    // hold2 must be at least as long as hold1.
+                    for (int i = 0; i < this.uiMng.hold1.Count; i++)
                     {
                         this.uiMng.hold2[i].GetComponent<ButtonUI>().item = this.uiMng.hold1[i].GetComponent<ButtonUI>().item;
                         // Each slot shows only the child named after its item, while the

@@ -161,9 +161,8 @@ public class UIManager : MonoBehaviour
     {
         GameObject mainRec = null;                                              // Holder of selected inventory item
 
-        // Index 0 is skipped here as it is in UI2, so a main slot at index 0 leaves mainRec null
-        // and the lines below throw.
-        for (int i = 1; i < this.hold1.Count; i++)
+        // Every slot from index 0 is matched, so a main slot always finds its hotbar button.
+        for (int i = 0; i < this.hold1.Count; i++)
         {
            if (this.hold2[i].gameObject == main)
             {

@@ -15,6 +15,10 @@ public class BuildingTests
         scene.Look("Snap1");
         scene.Frame();
         Assert.Same(scene.green, scene.building.currentPreview.GetComponent<Renderer>().material);
+        scene.cam.transform.LookAt(scene.cam.transform.position + new Vector3(-1, 5, 0));
+        scene.Press("Use");
+        Assert.Equal((1, "Foundation"), (scene.inventory.foundation, Play.Slot(scene, 1).item));
+        scene.Look("Snap1");
         scene.Press("Use");
         var placed = Play.Placed("Foundation");
         Assert.Equal(GameScene.Named("Snap1").transform.position, placed.transform.position);

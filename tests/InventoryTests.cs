@@ -48,6 +48,12 @@ public class InventoryTests
         Assert.True(scene.building.currentPreview == null);
         inventory.updateInventoryUI("Wood");
         Assert.Equal(("Wood", 4), (Play.Slot(scene, 1).item, Play.Slot(scene, 1).quantity));
+        inventory.GrabItem("Rope", 1);
+        inventory.InstaCraftedItem("Pillar", false);
+        inventory.updateInventoryUI("Axe");
+        inventory.GrabItem("Rope", 2);
+        inventory.InstaCraftedItem("Pillar", false);
+        Assert.Equal(("", 3, 2), (Play.Slot(scene, 2).item, Play.Slot(scene, 3).quantity, Play.Slot(scene, 4).quantity));
     }
 
     [Fact]
@@ -121,6 +127,9 @@ public class InventoryTests
         var scene = Play.Start();
         scene.inventory.GrabItem("Wood", 4);
         scene.Click("Inventory");
+        var first = GameScene.Named("I1").GetComponent<ButtonUI>();
+        Assert.Equal(("Hook", 1), (first.item, first.quantity));
+        Assert.True(first.transform.FindChild("Hook").gameObject.activeSelf);
         var mirror = GameScene.Named("I2").GetComponent<ButtonUI>();
         Assert.Equal(("Wood", 4), (mirror.item, mirror.quantity));
         Assert.True(mirror.transform.FindChild("Wood").gameObject.activeSelf);
@@ -134,5 +143,9 @@ public class InventoryTests
         Assert.Equal(("", 0), (Play.Slot(scene, 1).item, Play.Slot(scene, 1).quantity));
         Assert.False(Play.Slot(scene, 1).transform.FindChild("Wood").gameObject.activeSelf);
         Assert.False(scene.ui.selectedGlow.activeSelf);
+        scene.Click("I1");
+        scene.Click("E2");
+        Assert.Equal(("Hook", 1), (GameScene.Named("E2").GetComponent<ButtonUI>().item, GameScene.Named("E2").GetComponent<ButtonUI>().quantity));
+        Assert.Equal(("", 0), (Play.Slot(scene, 0).item, Play.Slot(scene, 0).quantity));
     }
 }
