@@ -38,8 +38,7 @@ public class Shark : MonoBehaviour
         }
         if (!this.goForPlayer && this.damageScreen.GetComponent<Image>().color.a > 0f)
         {
-            Image component = this.damageScreen.GetComponent<Image>();
-            component.color -= new Color(0f, 0f, 0f, 0.005f);
+            this.damageScreen.GetComponent<Image>().color -= new Color(0f, 0f, 0f, 0.005f);
         }
         else if (this.goForPlayer)
         {
@@ -53,10 +52,9 @@ public class Shark : MonoBehaviour
                 // with frame rate.
                 this.player.GetComponent<HealthSystem>().healthLvl -= 0.2f;
                 this.player.GetComponent<HealthSystem>().health.fillAmount -= 0.002f;
-                Image component2 = this.damageScreen.GetComponent<Image>();
                 // Each frame in range makes the damage overlay 0.004 more opaque; once the chase
                 // stops, the branch above fades it at 0.005 per frame.
-                component2.color += new Color(0f, 0f, 0f, 0.004f);
+                this.damageScreen.GetComponent<Image>().color += new Color(0f, 0f, 0f, 0.004f);
             }
         }
         else if (!this.bite)
@@ -104,16 +102,16 @@ public class Shark : MonoBehaviour
             this.foundationsToBite = GameObject.FindGameObjectsWithTag("Foundation");
             this.pastObj = null;
             // pastObj keeps the nearest foundation so far.
-            foreach (GameObject gameObject in this.foundationsToBite)
+            foreach (GameObject foundation in this.foundationsToBite)
             {
-                if (this.pastObj == null || Vector3.Distance(base.transform.position, gameObject.transform.position) < Vector3.Distance(base.transform.position, this.pastObj.transform.position))
+                if (this.pastObj == null || Vector3.Distance(base.transform.position, foundation.transform.position) < Vector3.Distance(base.transform.position, this.pastObj.transform.position))
                 {
                     // Only foundations with local y below 0.4 count as low enough to bite.
-                    if (gameObject.transform.localPosition.y < 0.4f)
+                    if (foundation.transform.localPosition.y < 0.4f)
                     {
-                        this.positionToBite = gameObject.transform.position;
-                        this.foundationFound = gameObject;
-                        this.pastObj = gameObject;
+                        this.positionToBite = foundation.transform.position;
+                        this.foundationFound = foundation;
+                        this.pastObj = foundation;
                     }
                 }
             }

@@ -72,22 +72,21 @@ public class UI2 : MonoBehaviour
                         this.uiMng.hold2[i].GetComponent<ButtonUI>().item = this.uiMng.hold1[i].GetComponent<ButtonUI>().item;
                         // Each slot shows only the child named after its item, while the
                         // "Quantity" child always stays visible with the quantity copied over.
-                        foreach (object obj in this.uiMng.hold2[i].transform)
+                        foreach (Transform child in this.uiMng.hold2[i].transform)
                         {
-                            Transform transform = (Transform)obj;
-                            if (transform.name == this.uiMng.hold1[i].GetComponent<ButtonUI>().item)
+                            if (child.name == this.uiMng.hold1[i].GetComponent<ButtonUI>().item)
                             {
-                                transform.gameObject.SetActive(true);
+                                child.gameObject.SetActive(true);
                             }
                             else
                             {
-                                transform.gameObject.SetActive(false);
+                                child.gameObject.SetActive(false);
                             }
-                            if (transform.name == "Quantity")
+                            if (child.name == "Quantity")
                             {
                                 this.uiMng.hold2[i].GetComponent<ButtonUI>().quantity = this.uiMng.hold1[i].GetComponent<ButtonUI>().quantity;
-                                transform.gameObject.SetActive(true);
-                                transform.gameObject.GetComponent<Text>().text = this.uiMng.hold1[i].GetComponent<ButtonUI>().quantity.ToString("f0");
+                                child.gameObject.SetActive(true);
+                                child.gameObject.GetComponent<Text>().text = this.uiMng.hold1[i].GetComponent<ButtonUI>().quantity.ToString("f0");
                             }
                         }
                     }

@@ -22,8 +22,7 @@ public class UIalert : MonoBehaviour
         {
             // Speed and fadeSpeed are applied per frame, not scaled by deltaTime.
             base.transform.position = Vector3.MoveTowards(base.transform.position, this.limit.position, this.speed);
-            Text component = base.GetComponent<Text>();
-            component.color -= new Color(0f, 0f, 0f, this.fadeSpeed);
+            base.GetComponent<Text>().color -= new Color(0f, 0f, 0f, this.fadeSpeed);
             // Fade stays true after the text hides, so alpha keeps dropping below zero until
             // startFade resets it.
             if (base.GetComponent<Text>().color.a <= 0f)
