@@ -68,7 +68,7 @@ public class DifficultySystem : MonoBehaviour {
             float tempRo = directionalLight.transform.localEulerAngles.x;
             // Maps angles above 180 to negatives, e.g. 350 becomes -10, so the range checks below
             // work.
-            tempRo = tempRo > 180 ? tempRo-=360 : tempRo;
+            tempRo = tempRo > 180 ? tempRo - 360 : tempRo;
             // The sun swings back and forth between -22 and 30 degrees by reversing direction at
             // each end.
             if(tempRo < -22)
@@ -89,12 +89,12 @@ public class DifficultySystem : MonoBehaviour {
             {
                 if (gameDifficulty == 1)
                 {
-                    airplaneObj = airSupport[0].gameObject;
+                    airplaneObj = airSupport[0];
                     airplaneObj.SetActive(true);
                 }
                 else if(gameDifficulty == 2)
                 {
-                    airplaneObj = airSupport[1].gameObject;
+                    airplaneObj = airSupport[1];
                     airplaneObj.SetActive(true);
                 }
 

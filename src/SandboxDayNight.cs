@@ -14,7 +14,7 @@ public class SandboxDayNight : MonoBehaviour
         float x = this.transform.localEulerAngles.x;
         // Unity reports local euler X in 0..360, so values above 180 are folded into -180..180;
         // for example 350 becomes -10, which lets the thresholds below compare signed angles.
-        x = (!(x > 180f)) ? x : (x - 360f);
+        x = x > 180f ? x - 360f : x;
         // The sun swings between -22 and 30 degrees, reversing direction at each end instead of
         // spinning a full circle.
         if (x < -22f)

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class Stairs : MonoBehaviour
@@ -23,7 +22,7 @@ public class Stairs : MonoBehaviour
                 {
                     this.canPlace = true;
                     col.gameObject.GetComponent<PreviewObject>().isOccupied = true;
-                    UnityEngine.Object.Destroy(base.gameObject);
+                    Destroy(base.gameObject);
                 }
             }
             else

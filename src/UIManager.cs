@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;                   // Enable list data type
 using UnityEngine;                                  // Enable UnityEngine functions
 using UnityEngine.UI;
@@ -164,7 +163,7 @@ public class UIManager : MonoBehaviour
         // Every slot from index 0 is matched, so a main slot always finds its hotbar button.
         for (int i = 0; i < this.hold1.Count; i++)
         {
-           if (this.hold2[i].gameObject == main)
+           if (this.hold2[i] == main)
             {
                 mainRec = this.hold1[i];
             }
